@@ -129,7 +129,8 @@ namespace GammaEditor
             : base(ownerWindow, windowContext)
         {
 
-            // Series bindings are built from the sub-type and curve selected at construction time.
+            // Series bindings are built here for the selected sub-type and curve, and rebuilt
+            // when another curve is picked.
             SetMeasured();
             SetTargets();
             XAxisType = AxisType.Linear;
@@ -139,6 +140,11 @@ namespace GammaEditor
 
         void OptionsVM_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (e.PropertyName == "CustomGamma")
+            {
+                SetMeasured();
+                SetTargets();
+            }
         }
 
         #endregion Construction

@@ -62,7 +62,7 @@ namespace GammaEditor
 
         public void AddNewGammaCurve()
         {
-            var newGamma = new CustomGammaSpline() { Name = "Untilted" };
+            var newGamma = new CustomGammaSpline() { Name = "Untitled" };
             ConfigManager.AddGamma(newGamma);
 
             // Selecting the new curve makes it the one the chart, point list and name box show.
