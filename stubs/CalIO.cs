@@ -314,9 +314,9 @@ namespace Cal.CalIO
     }
 
     /// <summary>
-    /// A run's measured points; no meter is here, so it stays empty.
+    /// A luminance run's measurements; only the name of its target collection is read here.
     /// </summary>
-    public class LuminanceRampCollection : ObservableCollection<MeasureDataPoint>
+    public class LuminanceRampCollection
     {
         public string LuminanceTargetCollection { get; } = "LuminanceTargets";
     }
