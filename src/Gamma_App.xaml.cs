@@ -36,7 +36,8 @@ namespace GammaEditor
                     }
                     catch (AbandonedMutexException)
                     {
-
+                        // The wait still acquired the mutex, so it must be released below.
+                        grabbed = true;
                     }
                 
                     // These relative paths resolve against the working directory, so the app must
