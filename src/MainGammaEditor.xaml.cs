@@ -57,15 +57,15 @@ namespace GammaEditor {
         private void Add_GammaPoint_Click(object sender, RoutedEventArgs e)
         {
             bool success = false;
-            double containterValue;
+            double newPointLevel;
 
-            if(double.TryParse(NewPointLevelBox.Text, out containterValue))
+            if(double.TryParse(NewPointLevelBox.Text, out newPointLevel))
             {
                 // Only values strictly between 0 and 1 are accepted, since the endpoints are
                 // fixed. A rejected or refused value shows the message.
-                if(containterValue > 0 && containterValue < 1)
+                if(newPointLevel > 0 && newPointLevel < 1)
                 {
-                    success = mainVM.GammaContext.Options.CustomGamma.AddNewGammaPoint(containterValue);
+                    success = mainVM.GammaContext.Options.CustomGamma.AddNewGammaPoint(newPointLevel);
 
                 }
             }
@@ -83,7 +83,7 @@ namespace GammaEditor {
 
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void SaveGammas_Click(object sender, RoutedEventArgs e)
         {
             mainVM.ConfigManager.SaveGammasToDisk();
             MessageBox.Show("Custom gammas saved.");
