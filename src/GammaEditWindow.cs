@@ -160,9 +160,6 @@ namespace GammaEditor
             // A read-only curve gets an empty measured list, so only the spline targets are drawn.
             if (WindowData.ChartData.Options.CustomGamma.Editable == true)
             {
-                var context = ChildWindowContext.ChildCalContext;
-                var sPoint = WindowData.SinglePoint.EffectiveCheck;
-
                 string bindingPath = "";
                 Expression<Func<MeasureDataPoint, double>> positionBinding = null;
                 // X comes from UnitStimulusPercent and Y from positionBinding.
@@ -204,7 +201,6 @@ namespace GammaEditor
         }
         public override void SetTargets()
         {
-            var sPoint = WindowData.SinglePoint.EffectiveCheck;
             string xPath = @"ChartData.Data.GrayScaleData.Measurements.LuminanceTargetCollection";
 
             Expression<Func<MeasureDataPoint, double>> positionBinding = null;

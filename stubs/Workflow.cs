@@ -154,7 +154,6 @@ namespace CalMAN_Workflow
 
         public bool IsRequested { get; set; }
         public bool IsBoxEnabled { get; set; }
-        public bool EffectiveCheck { get { return IsRequested && IsBoxEnabled; } }
     }
 
     public enum ChartStyle { None, LineLine }
