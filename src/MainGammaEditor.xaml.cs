@@ -14,7 +14,7 @@ namespace GammaEditor {
         GammaEditorVM mainVM;
 
         public double[] vals;
-        private double[] xVals = new double[] { 0, 0.01, 0.25, 0.5, 0.75, 0.99, 1 };
+        private double[] xVals = new double[] { 0, CustomGammaSpline.NearBlack, 0.25, 0.5, 0.75, CustomGammaSpline.NearWhite, 1 };
         private double[] yVals = new double[] { 0, 3.981071705534973e-05, 0.08246924442330589, 0.21763764082403103, 0.48713928962874675, 0.9781319118233635, 1 };
 
 		public MainGammaEditor() {
